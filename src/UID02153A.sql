@@ -1,0 +1,61 @@
+-- The screen UID02153A: table ZNVARTBM and its rows in the framework's tables (stubs/schema.sql).
+CREATE TABLE ZNVARTBM (
+    VART_CODE varchar(30) NOT NULL PRIMARY KEY CHECK (length(VART_CODE) <= 30),
+    VART_VALUE varchar(200) NOT NULL DEFAULT '' CHECK (length(VART_VALUE) <= 200),
+    VART_NAME01 varchar(20) NOT NULL DEFAULT '' CHECK (length(VART_NAME01) <= 20),
+    ACTIVE_BIT int NOT NULL DEFAULT 0,
+    LOGON_ID varchar(20) NOT NULL DEFAULT 'Everyone',
+    ROLE_CODE varchar(20) NOT NULL DEFAULT 'UXDefault',
+    ZADD_DATE datetime,
+    ZADD_USER varchar(20) NOT NULL DEFAULT '',
+    ZCHG_DATE datetime,
+    ZCHG_USER varchar(20) NOT NULL DEFAULT '',
+    ZSECURITY_CODE1 varchar(20) NOT NULL DEFAULT '',
+    ZSECURITY_CODE2 varchar(20) NOT NULL DEFAULT '',
+    ZSECURITY_CODE3 varchar(20) NOT NULL DEFAULT '',
+    ZSECURITY_CODE4 varchar(20) NOT NULL DEFAULT '',
+    ZSECURITY_CODE5 varchar(20) NOT NULL DEFAULT '',
+    ZSECURITY_CODE6 varchar(20) NOT NULL DEFAULT '',
+    ZSECURITY_RIGHT int NOT NULL DEFAULT 0
+);
+
+INSERT INTO ZZUSQL (USQL_CODE, SELECT_LIST, FROM_LIST, ORDER_BY) VALUES
+    ('QID02153A', 'ZNVARTBM.VART_CODE, ZNVARTBM.VART_VALUE, ZNVARTBM.VART_NAME01, ZNVARTBM.ACTIVE_BIT', 'ZNVARTBM', 'ZNVARTBM.VART_CODE');
+
+INSERT INTO ZZDEFAULT (UID_CODE, COLUMN_NAME, DEFAULT_VALUE) VALUES
+    ('UID02153A', 'VART_CODE', ''),
+    ('UID02153A', 'VART_VALUE', ''),
+    ('UID02153A', 'VART_NAME01', ''),
+    ('UID02153A', 'ACTIVE_BIT', 'True');
+
+INSERT INTO ZZCAPTION (UID_CODE, LABEL_ID, CAPTION) VALUES
+    ('UID02153A', 'lbl_VART_CODE', 'Code'),
+    ('UID02153A', 'lbl_VART_VALUE', 'Value'),
+    ('UID02153A', 'lbl_VART_NAME01', 'Name'),
+    ('UID02153A', 'lbl_ACTIVE_BIT', 'Active'),
+    ('UID02153A', 'lbl_ZZLOOKUP_ANY_COLUMN', 'Any column'),
+    ('UID02153A', 'lbl_USECURITY_CODE1', 'Security code 1'),
+    ('UID02153A', 'lbl_USECURITY_CODE2', 'Security code 2'),
+    ('UID02153A', 'lbl_USECURITY_CODE3', 'Security code 3'),
+    ('UID02153A', 'lbl_USECURITY_CODE4', 'Security code 4'),
+    ('UID02153A', 'lbl_USECURITY_CODE5', 'Security code 5'),
+    ('UID02153A', 'lbl_USECURITY_CODE6', 'Security code 6'),
+    ('UID02153A', 'lbl_USECURITY_RIGHT', 'Security right'),
+    ('UID02153A', 'lbl_USTAGE_CODE', 'Stage'),
+    ('UID02153A', 'lbl_UZADD_DATE', 'Added on'),
+    ('UID02153A', 'lbl_UZADD_USER', 'Added by'),
+    ('UID02153A', 'lbl_UZCHG_DATE', 'Changed on'),
+    ('UID02153A', 'lbl_UZCHG_USER', 'Changed by'),
+    ('UID02153A', 'lbl_UXDIR_CODE', 'Folder'),
+    ('UID02153A', 'lbl_XUID_CODE', 'Screen');
+
+-- The user that the README signs in with.
+INSERT INTO ZZDOCSRIGHT (UID_CODE, LOGON_ID, RIGHT_CODE) VALUES
+    ('UID02153A', 'ADMIN', 'ACCESS'),
+    ('UID02153A', 'ADMIN', 'ADDNEW'),
+    ('UID02153A', 'ADMIN', 'UPDATE'),
+    ('UID02153A', 'ADMIN', 'DELETE'),
+    ('UID02153A', 'ADMIN', 'SECURITY_CODE');
+
+INSERT INTO ZZDATAAUTH (TABLE_NAME, LOGON_ID, SECURITY_CODE1, SECURITY_RIGHT) VALUES
+    ('ZNVARTBM', 'ADMIN', 'HQ', 50);
