@@ -199,13 +199,14 @@ namespace Ixlelin.Framework.Util
         public void Update() { Rows.Add(_Row); }
     }
 
+    /// <summary>Writes to the standard error, which the web server keeps in its log.</summary>
     public static class ZZTrace
     {
         public static bool IXLELIN_DEBUG_LOG = false;
 
         public static void Debug(string cFile, string cText)
         {
-            if (IXLELIN_DEBUG_LOG) System.Diagnostics.Trace.WriteLine(cFile + ": " + cText);
+            if (IXLELIN_DEBUG_LOG) Console.Error.WriteLine(cFile + ": " + cText);
         }
 
         public static void Error(string cFile, Exception ex)

@@ -1,0 +1,101 @@
+using Xunit;
+
+namespace Ixlelin.UserPanel.Tests
+{
+    /// <summary>The page's jobs, through the start handler, posting the form as its buttons do.</summary>
+    public class PageTests
+    {
+        static Browser Open(string cQuery)
+        {
+            Db.Create();
+            Db.Variables();
+            return new Browser().Open(cQuery);
+        }
+
+        [Fact]
+        public void Open_ShowsFormLookupGridToolbarAndSecurityCaptions()
+        {
+            Db.Create();
+            Db.Variables();
+            Db.Exec("INSERT INTO ZZCDF (UID_CODE, CDF_CODE, CDF_NAME01, CDF_TP_CODE, ORDINAL) VALUES ('UID02153A', 'OWNER', 'Owner', 'L', 108000)");
+            Browser objPage = new Browser().Open("ZZLiveBlock=ADMIN");
+            Assert.Equal("A", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.Equal("alpha", objPage.Value("Txt_ZNVARTBM_VART_NAME01"));
+            Assert.Contains("<label>Owner</label> <input type=\"hidden\" name=\"Txt_CDF_OWNER\"", objPage.Html);
+            Assert.Contains("<option value=\"ZZLOOKUP_ANY_COLUMN\">Any column</option><option value=\"ZNVARTBM.VART_CODE\">Code</option>", objPage.Html);
+            Assert.Contains("<td>C</td><td>3</td><td>gamma</td>", objPage.Html);
+            Assert.Contains(">Next</button>", objPage.Html);
+            Assert.Contains("Security code 1: </div>", objPage.Html);
+
+            Db.Exec("INSERT INTO ZZDOCSRIGHT VALUES ('UID02153A', 'VIEWER', 'ACCESS')");
+            objPage.Open("ZZLiveBlock=VIEWER&lnk_ZNVARTBM_VART_CODE=C");
+            Assert.Equal("C", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.DoesNotContain("Security code 1", objPage.Html);
+            // A post keeps its own code whatever lnk_ says; past C, VIEWER's security right reaches nothing.
+            Assert.Equal("C", objPage.Click("Next</button>", "lnk_ZNVARTBM_VART_CODE", "A").Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.Contains("VART_CODE DataEOF", objPage.Html);
+        }
+
+        [Fact]
+        public void Buttons_BrowseAndPickAGridRow_AndTheTabShowsTheRecordAgain()
+        {
+            Browser objPage = Open("ZZLiveBlock=ADMIN");
+            Assert.Equal("B", objPage.Click("Next</button>").Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.Equal("C", objPage.Click("Last</button>").Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.Contains("DataEOF", objPage.Click("Next</button>").Html);
+            Assert.Equal("B", objPage.Click("Pick</button>\\s*</td><td>B</td>").Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.Equal("B", objPage.Click("UID02153A</button>", "Txt_ZNVARTBM_VART_CODE", "").Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.Equal("2", objPage.Value("Txt_ZNVARTBM_VART_VALUE"));
+        }
+
+        [Fact]
+        public void NewThenSave_AddsTheVariableAndShowsIt()
+        {
+            Browser objPage = Open("ZZLiveBlock=ADMIN");
+            objPage.Click("New</button>");
+            Assert.Equal("", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.Contains("name=\"Txt_ZNVARTBM_ACTIVE_BIT\" value=\"True\" checked>", objPage.Html);
+            objPage.Click("Save</button>", "Txt_ZNVARTBM_VART_CODE", "N", "Txt_ZNVARTBM_VART_VALUE", "42", "Txt_ZNVARTBM_ACTIVE_BIT", null);
+            Assert.Equal("N", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.Contains("Added by: ADMIN", objPage.Html);
+            Assert.Equal("42|0", Db.Scalar("SELECT VART_VALUE || '|' || ACTIVE_BIT FROM ZNVARTBM WHERE VART_CODE = 'N'"));
+            Assert.Contains("VART_CODE DataExist", objPage.Click("New</button>").Click("Save</button>", "Txt_ZNVARTBM_VART_CODE", "A").Html);
+        }
+
+        [Fact]
+        public void EditThenSave_UpdatesTheVariable()
+        {
+            Browser objPage = Open("ZZLiveBlock=ADMIN&lnk_ZNVARTBM_VART_CODE=B");
+            objPage.Click("Edit</button>");
+            Assert.Contains("name=\"Txt_ZNVARTBM_VART_VALUE\" value=\"2\" size=\"20\">", objPage.Html);
+            objPage.Click("Save</button>", "Txt_ZNVARTBM_VART_VALUE", "two");
+            Assert.Contains("Changed by: ADMIN", objPage.Html);
+            Assert.Equal("two", Db.Scalar("SELECT VART_VALUE FROM ZNVARTBM WHERE VART_CODE = 'B'"));
+        }
+
+        [Fact]
+        public void Delete_RemovesTheVariableAndShowsTheNext()
+        {
+            Browser objPage = Open("ZZLiveBlock=ADMIN&lnk_ZNVARTBM_VART_CODE=B");
+            Assert.Equal("C", objPage.Click("Delete</button>").Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.Equal(0L, Db.Scalar("SELECT count(*) FROM ZNVARTBM WHERE VART_CODE = 'B'"));
+        }
+
+        [Fact]
+        public void AnotherEvent_RunsTheUserDefinedAction()
+        {
+            Browser objPage = Open("ZZLiveBlock=ADMIN");
+            objPage.Open("ZZLiveBlock=ADMIN&IsPostBack=True&ZZEventArgs=PRINT,LABEL&ZZEventStatus=UPDATE&Txt_ZNVARTBM_VART_CODE=A&Txt_ZNVARTBM_VART_VALUE=typed");
+            Assert.Contains("name=\"Txt_ZNVARTBM_VART_VALUE\" value=\"typed\" size=\"20\">", objPage.Html);
+            Assert.Contains("<ul class=\"exceptions\">\n</ul>", objPage.Html.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void AUserWithoutTheRight_SeesNotAccessRight()
+        {
+            Browser objPage = Open("ZZLiveBlock=GUEST");
+            Assert.Contains("<li>UID02153A NotAccessRight </li>", objPage.Html);
+            Assert.Equal("", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
+        }
+    }
+}
