@@ -57,10 +57,11 @@ namespace Ixlelin.UserPanel
                 // An empty column choice stores the search text as the column as well.
                 if(objWebOption.Text != "")
                 {
-                    // ZZLOOKUP_ANY_COLUMN is stored as is, so the model decides which columns it
-                    // covers.
+                    // ZZLOOKUP_ANY_COLUMN is stored as is; the text goes to the model under each
+                    // column of ls_any_collumn.
                     if(objWebOption.Text != "ZZLOOKUP_ANY_COLUMN" )
                     {
+                        _XEventArgs.Data[objWebOption.Text] = objWebLookup.Text;
                         _UID02153AV.ZZPanels["UID02153A", "lookup" ] = objWebLookup.Text;
                         _UID02153AV.ZZPanels["UID02153A", "column" ] = objWebOption.Text;
                     }
@@ -70,6 +71,8 @@ namespace Ixlelin.UserPanel
                         ls_any_collumn += ";" + "ZNVARTBM.VART_CODE";
                         ls_any_collumn += ";" + "ZNVARTBM.VART_VALUE";
                         ls_any_collumn += ";" + "ZNVARTBM.VART_NAME01";
+                        foreach (string ls_collumn in ls_any_collumn.Split(new char[] {';'}, StringSplitOptions.RemoveEmptyEntries))
+                            _XEventArgs.Data[ls_collumn] = objWebLookup.Text;
 
                         _UID02153AV.ZZPanels["UID02153A", "lookup" ] = objWebLookup.Text;
                         _UID02153AV.ZZPanels["UID02153A", "column" ] = "ZZLOOKUP_ANY_COLUMN";
@@ -278,6 +281,9 @@ namespace Ixlelin.UserPanel
         {
             // The view reads the request first; the fields copied below come from it.
             _UID02153AV.OnInit(objHttpContext);
+            objWebLookup = _UID02153AV.ZZLookup;
+            objWebOption = _UID02153AV.ZZOption;
+            oWebWxfPanel = _UID02153AV.ZZWxfPanel;
 
             DbName = _UID02153AV.DbName;
             DbName = _UID02153AV.DbName;

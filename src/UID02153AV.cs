@@ -662,6 +662,49 @@
              }
          }
  		//-Escape code-
+         /// <summary>
+         /// -----------------Quick Lookup
+         /// </summary>
+         public WebLookup ZZLookup
+         {
+             set
+             {
+                 objWebLookup = value;
+             }
+             get
+             {
+                 return objWebLookup;
+             }
+         }
+         /// <summary>
+         /// -----------------Quick Lookup Column
+         /// </summary>
+         public WebOption ZZOption
+         {
+             set
+             {
+                 objWebOption = value;
+             }
+             get
+             {
+                 return objWebOption;
+             }
+         }
+         /// <summary>
+         /// -----------------Grid Panel
+         /// </summary>
+         public WebCellsPanel ZZWxfPanel
+         {
+             set
+             {
+                 _WebCellsPanel = value;
+             }
+             get
+             {
+                 return _WebCellsPanel;
+             }
+         }
+ 		//-Escape code-
  		//-Escape code-
          /// <summary>
          /// -----------------Database Connection

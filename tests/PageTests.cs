@@ -49,6 +49,31 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
+        public void Lookup_ByOneColumnOrByAnyColumn_ShowsTheFirstMatch()
+        {
+            Browser objPage = Open("ZZLiveBlock=ADMIN");
+            objPage.Click("Lookup</button>", "Txt_Quick_Lookup", "2", "Txt_Quick_Field", "ZNVARTBM.VART_VALUE");
+            Assert.Equal("B", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
+            // "amm" stands only in C's name.
+            objPage.Click("Lookup</button>", "Txt_Quick_Lookup", "amm", "Txt_Quick_Field", "ZZLOOKUP_ANY_COLUMN");
+            Assert.Equal("C", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
+            // "eta" is in B's name but in no code, so the page stays on C.
+            objPage.Click("Lookup</button>", "Txt_Quick_Lookup", "eta", "Txt_Quick_Field", "ZNVARTBM.VART_CODE");
+            Assert.Equal("C", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
+        }
+
+        [Fact]
+        public void TheTabAfterALookup_PutsItsTextAndColumnBack()
+        {
+            Browser objPage = Open("ZZLiveBlock=ADMIN");
+            objPage.Click("Lookup</button>", "Txt_Quick_Lookup", "gam", "Txt_Quick_Field", "ZNVARTBM.VART_NAME01");
+            objPage.Click("UID02153A</button>", "Txt_Quick_Lookup", "", "Txt_Quick_Field", "ZNVARTBM.VART_CODE");
+            Assert.Equal("gam", objPage.Value("Txt_Quick_Lookup"));
+            Assert.Contains("<option value=\"ZNVARTBM.VART_NAME01\" selected>", objPage.Html);
+            Assert.Equal("C", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
+        }
+
+        [Fact]
         public void NewThenSave_AddsTheVariableAndShowsIt()
         {
             Browser objPage = Open("ZZLiveBlock=ADMIN");
