@@ -69,12 +69,12 @@ namespace Ixlelin.Framework.Util
 
         public bool getBoolean(string cKey) { return new XConvert().ToBoolean(getValue(cKey)); }
 
-        public void setValue(string cKey, object objValue)
+        internal void setValue(string cKey, object objValue)
         {
             _Values[cKey] = Convert.ToString(objValue, CultureInfo.InvariantCulture);
         }
 
-        public static VContexts FromRow(DataRow objRow)
+        internal static VContexts FromRow(DataRow objRow)
         {
             VContexts objContexts = new VContexts();
             foreach (DataColumn objColumn in objRow.Table.Columns)
@@ -90,7 +90,7 @@ namespace Ixlelin.Framework.Util
             return string.Join("&", pairs);
         }
 
-        public static VContexts Parse(string cText)
+        internal static VContexts Parse(string cText)
         {
             VContexts objContexts = new VContexts();
             var objPairs = HttpUtility.ParseQueryString(cText);
@@ -128,7 +128,7 @@ namespace Ixlelin.Framework.Util
             return Convert.ToBase64String(Encoding.UTF8.GetBytes(cText));
         }
 
-        public static string Base64Decoder(string cText)
+        internal static string Base64Decoder(string cText)
         {
             return Encoding.UTF8.GetString(Convert.FromBase64String(cText));
         }
