@@ -274,9 +274,15 @@ namespace Ixlelin.Framework.UI
             List<AttributeMapping> mappings = objStatement.oZZQLite.AttributeMappings;
             ZZCOLUMN objColumn = new ZZCOLUMN();
             objColumn.Trans = Trans;
+            List<bool> keyColumns = new List<bool>();
 
             w.WriteLine("<table id=\"" + Html.Attr(Name) + "\"><tr><th></th>");
-            foreach (AttributeMapping objMapping in mappings) w.Write("<th>" + HttpUtility.HtmlEncode(objMapping.Name) + "</th>");
+            foreach (AttributeMapping objMapping in mappings)
+            {
+                objColumn.getDefault(objMapping.TableName, objMapping.ColumnName);
+                keyColumns.Add(objColumn.PK_COLUMN_BIT);
+                w.Write("<th>" + HttpUtility.HtmlEncode(objMapping.Name) + "</th>");
+            }
             w.WriteLine("</tr>");
             QueryRows objRows = new QueryRows(Trans);
             objRows.CommandText = objStatement.oZZQLite.SQLStatement;
@@ -287,8 +293,7 @@ namespace Ixlelin.Framework.UI
                 string cCells = "";
                 for (int i = 0; i < mappings.Count; i++)
                 {
-                    objColumn.getDefault(mappings[i].TableName, mappings[i].ColumnName);
-                    if (objColumn.PK_COLUMN_BIT) keys.Add(ZZGeneral.Base64Encoder(mappings[i].ColumnName + "=" + objRows[i]));
+                    if (keyColumns[i]) keys.Add(ZZGeneral.Base64Encoder(mappings[i].ColumnName + "=" + objRows[i]));
                     cCells += "<td>" + HttpUtility.HtmlEncode(Convert.ToString(objRows[i])) + "</td>";
                 }
                 w.Write("<tr><td>");
