@@ -33,19 +33,20 @@ namespace Ixlelin.UserPanel.Tests
 
         public static void Exec(string cSQL)
         {
-            using (SqliteConnection objConnection = new SqliteConnection("Data Source=" + Environment.GetEnvironmentVariable("ZZDbName")))
-            {
-                objConnection.Open();
-                new SqliteCommand(cSQL, objConnection).ExecuteNonQuery();
-            }
+            Run(cSQL, objCommand => objCommand.ExecuteNonQuery());
         }
 
         public static object Scalar(string cSQL)
         {
+            return Run(cSQL, objCommand => objCommand.ExecuteScalar());
+        }
+
+        static T Run<T>(string cSQL, Func<SqliteCommand, T> work)
+        {
             using (SqliteConnection objConnection = new SqliteConnection("Data Source=" + Environment.GetEnvironmentVariable("ZZDbName")))
             {
                 objConnection.Open();
-                return new SqliteCommand(cSQL, objConnection).ExecuteScalar();
+                return work(new SqliteCommand(cSQL, objConnection));
             }
         }
     }
