@@ -1,13 +1,13 @@
 // Stand-in for the framework's page parts (Ixlelin.Framework.UI): one plain HTML form with the
-// screen's controls, the quick lookup, the toolbar of ZZBTNS, the grid of a stored query and the
-// panel values that the page posts back. Field dependencies are drawn in the browser, which is
-// not rebuilt.
+// screen's controls, the quick lookup, the toolbar of ZZBTNS, the grid of the screen model's
+// Search and the panel values that the page posts back. Field dependencies are drawn in the
+// browser, which is not rebuilt.
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Reflection;
 using System.Web;
 using System.Web.UI;
-using Dot.StreamObject;
 using Ixlelin.Framework.Business;
 using Ixlelin.Framework.Util;
 
@@ -29,6 +29,15 @@ namespace Ixlelin.Framework.UI
             if (cEventOpts != "") cQuery += "&ZZEventOpts=" + HttpUtility.UrlEncode(cEventOpts);
             w.WriteLine("<button type=\"submit\" formaction=\"" + Attr(cQuery) + "\"" + (blnEnabled ? "" : " disabled") + ">"
                 + HttpUtility.HtmlEncode(cCaption) + "</button>");
+        }
+
+        /// <summary>A choice of the options (value, caption), cSelected chosen.</summary>
+        public static void Select(HtmlTextWriter w, string cName, IEnumerable<KeyValuePair<string, string>> options, string cSelected)
+        {
+            w.Write("<select name=\"" + Attr(cName) + "\">");
+            foreach (KeyValuePair<string, string> pair in options)
+                w.Write("<option value=\"" + Attr(pair.Key) + "\"" + (pair.Key == cSelected ? " selected" : "") + ">" + HttpUtility.HtmlEncode(pair.Value) + "</option>");
+            w.Write("</select>");
         }
     }
 
@@ -243,8 +252,14 @@ namespace Ixlelin.Framework.UI
     /// The grid: up to PageSize rows of the stored query USQL_CODE, each with a button posting
     /// RETRIEVE,PICKUP and the row's key (Base64 of "column=value" per key column, joined by '|').
     /// </summary>
+    /// <summary>
+    /// The grid: the rows that the screen's model (Ixlelin.UserPanel + UID_CODE + "M") gives from its
+    /// Search, filtered by VIEW_STATUS's ColumnName1..3 / Value1..3, each with a Pick button.
+    /// </summary>
     public class WebCellsPanel : BLogic
     {
+        static readonly string[] LOOKUP_KEYS = { "ColumnName1", "Value1", "ColumnName2", "Value2", "ColumnName3", "Value3" };
+
         public string ZZMUKI_EDITION { get; set; }
         public string Name { get; set; }
         public string UID_CODE { get; set; }
@@ -259,48 +274,66 @@ namespace Ixlelin.Framework.UI
 
         public WebCellsPanel() { VIEW_STATUS = new VContexts(); }
 
-        /// <summary>The grid reads nothing of the request; its rows come from the query.</summary>
-        public void OnInit(HttpContext objHttpContext) { }
+        /// <summary>Takes the request's logon, and the lookup's posted pairs into VIEW_STATUS.</summary>
+        public void OnInit(HttpContext objHttpContext)
+        {
+            ZZLiveBlock = objHttpContext.Request["ZZLiveBlock"] ?? "";
+            ZZLOGON_ID = XLiveManagement.getInstance().ZZLOGON_ID(ZZLiveBlock);
+            foreach (string cKey in LOOKUP_KEYS)
+                if (objHttpContext.Request[Name + "_" + cKey] != null) VIEW_STATUS.setValue(cKey, objHttpContext.Request[Name + "_" + cKey]);
+        }
+
+        /// <summary>The rows of the model's Search, as UID_CODE's page action sets the model up.</summary>
+        Wxf Search()
+        {
+            Type objType = null;
+            foreach (Assembly objAssembly in AppDomain.CurrentDomain.GetAssemblies())
+                objType = objType ?? objAssembly.GetType("Ixlelin.UserPanel." + UID_CODE + "M");
+            BLogic objModel = (BLogic)Activator.CreateInstance(objType);
+            objModel.Trans = Trans;
+            objModel.ZZLiveBlock = ZZLiveBlock;
+            objModel.ZZLOGON_ID = ZZLOGON_ID;
+            objType.GetMethod("Initialize").Invoke(objModel, null);
+
+            XEventArgs objEventArgs = new XEventArgs();
+            objEventArgs.Top = PageSize;
+            foreach (string cKey in LOOKUP_KEYS) objEventArgs.Data[cKey] = VIEW_STATUS.getValue(cKey);
+            MethodInfo objSearch = objType.GetMethod("Search");
+            object objEntity = objSearch.Invoke(objModel, new object[] { objEventArgs, Activator.CreateInstance(objSearch.GetParameters()[1].ParameterType) });
+            return (Wxf)objEntity.GetType().GetProperty("Wxf").GetValue(objEntity, null);
+        }
 
         internal void Render(HtmlTextWriter w)
         {
             if (!IsRender) return;
-            ZZSQLStatement objStatement = new ZZSQLStatement();
-            objStatement.Trans = Trans;
-            objStatement.UID_CODE = UID_CODE;
-            objStatement.Restrict = PageSize;
-            objStatement.Process(USQL_CODE);
-            objStatement.oZZQLite.Make();
-            List<AttributeMapping> mappings = objStatement.oZZQLite.AttributeMappings;
-            ZZCOLUMN objColumn = new ZZCOLUMN();
-            objColumn.Trans = Trans;
-            List<bool> keyColumns = new List<bool>();
+            Wxf objWxf = Search();
+            List<KeyValuePair<string, string>> columns = new List<KeyValuePair<string, string>>();
+            columns.Add(new KeyValuePair<string, string>("", ""));
+            foreach (DataColumn objColumn in objWxf.Columns)
+                if (objColumn.ColumnName != "PK_DATA") columns.Add(new KeyValuePair<string, string>(objColumn.ColumnName, objColumn.ColumnName));
 
-            w.WriteLine("<table id=\"" + Html.Attr(Name) + "\"><tr><th></th>");
-            foreach (AttributeMapping objMapping in mappings)
+            if (WxfLook_Up)
             {
-                objColumn.getDefault(objMapping.TableName, objMapping.ColumnName);
-                keyColumns.Add(objColumn.PK_COLUMN_BIT);
-                w.Write("<th>" + HttpUtility.HtmlEncode(objMapping.Name) + "</th>");
-            }
-            w.WriteLine("</tr>");
-            QueryRows objRows = new QueryRows(Trans);
-            objRows.CommandText = objStatement.oZZQLite.SQLStatement;
-            objRows.Open();
-            for (; !objRows.EOF; objRows.MoveNext())
-            {
-                List<string> keys = new List<string>();
-                string cCells = "";
-                for (int i = 0; i < mappings.Count; i++)
+                w.Write("<div class=\"wxflookup\">");
+                for (int i = 1; i <= 3; i++)
                 {
-                    if (keyColumns[i]) keys.Add(ZZGeneral.Base64Encoder(mappings[i].ColumnName + "=" + objRows[i]));
-                    cCells += "<td>" + HttpUtility.HtmlEncode(Convert.ToString(objRows[i])) + "</td>";
+                    Html.Select(w, Name + "_ColumnName" + i, columns, VIEW_STATUS.getValue("ColumnName" + i));
+                    w.Write("<input type=\"text\" name=\"" + Html.Attr(Name + "_Value" + i) + "\" value=\"" + Html.Attr(VIEW_STATUS.getValue("Value" + i)) + "\">");
                 }
-                w.Write("<tr><td>");
-                Html.Button(w, "Pick", "RETRIEVE,PICKUP", "VIEW", string.Join("|", keys), true);
-                w.WriteLine("</td>" + cCells + "</tr>");
+                Html.Button(w, "Search", "RETRIEVE", "VIEW", "", true);
+                w.WriteLine("</div>");
             }
-            objRows.Close();
+            w.Write("<table id=\"" + Html.Attr(Name) + "\"><tr><th></th>");
+            for (int i = 1; i < columns.Count; i++) w.Write("<th>" + HttpUtility.HtmlEncode(columns[i].Value) + "</th>");
+            w.WriteLine("</tr>");
+            foreach (DataRow objRow in objWxf.Rows)
+            {
+                w.Write("<tr><td>");
+                Html.Button(w, "Pick", "RETRIEVE,PICKUP", "VIEW", objRow["PK_DATA"].ToString(), true);
+                w.Write("</td>");
+                for (int i = 1; i < columns.Count; i++) w.Write("<td>" + HttpUtility.HtmlEncode(Convert.ToString(objRow[columns[i].Key])) + "</td>");
+                w.WriteLine("</tr>");
+            }
             w.WriteLine("</table>");
         }
     }
@@ -360,11 +393,7 @@ namespace Ixlelin.Framework.UI
             if (_Lookup != null)
             {
                 w.Write("<div class=\"lookup\"><input type=\"text\" name=\"" + WebLookup.NAME + "\" value=\"" + Html.Attr(_Lookup.Text) + "\">");
-                w.Write("<select name=\"" + Html.Attr(_Lookup.XWebOption.Name) + "\">");
-                foreach (KeyValuePair<string, string> pair in _Lookup.XWebOption.Options)
-                    w.Write("<option value=\"" + Html.Attr(pair.Key) + "\"" + (pair.Key == _Lookup.XWebOption.Text ? " selected" : "") + ">"
-                        + HttpUtility.HtmlEncode(pair.Value) + "</option>");
-                w.Write("</select>");
+                Html.Select(w, _Lookup.XWebOption.Name, _Lookup.XWebOption.Options, _Lookup.XWebOption.Text);
                 Html.Button(w, "Lookup", "RETRIEVE,LOOKUP", "VIEW", "", true);
                 w.WriteLine("</div>");
             }

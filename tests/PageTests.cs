@@ -37,15 +37,24 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void Buttons_BrowseAndPickAGridRow_AndTheTabShowsTheRecordAgain()
+        public void Buttons_BrowseSearchTheGridAndPickARow_AndTheTabKeepsRecordAndSearch()
         {
             Browser objPage = Open("ZZLiveBlock=ADMIN");
             Assert.Equal("B", objPage.Click("Next</button>").Value("Txt_ZNVARTBM_VART_CODE"));
             Assert.Equal("C", objPage.Click("Last</button>").Value("Txt_ZNVARTBM_VART_CODE"));
             Assert.Contains("DataEOF", objPage.Click("Next</button>").Html);
+            // "ta" stands in the names of B and D only; the grid's search keeps the record on screen.
+            objPage.Click("Search</button>", "Wxf_ColumnName1", "VART_NAME01", "Wxf_Value1", "ta");
+            Assert.Equal("C", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
+            Assert.DoesNotContain("<td>A</td>", objPage.Html);
+            Assert.DoesNotContain("<td>C</td>", objPage.Html);
             Assert.Equal("B", objPage.Click("Pick</button>\\s*</td><td>B</td>").Value("Txt_ZNVARTBM_VART_CODE"));
-            Assert.Equal("B", objPage.Click("UID02153A</button>", "Txt_ZNVARTBM_VART_CODE", "").Value("Txt_ZNVARTBM_VART_CODE"));
+            // The tab puts back the search that ran, not what was typed since.
+            objPage.Click("UID02153A</button>", "Txt_ZNVARTBM_VART_CODE", "", "Wxf_Value1", "");
+            Assert.Equal("B", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
             Assert.Equal("2", objPage.Value("Txt_ZNVARTBM_VART_VALUE"));
+            Assert.Equal("ta", objPage.Value("Wxf_Value1"));
+            Assert.DoesNotContain("<td>C</td>", objPage.Html);
         }
 
         [Fact]
@@ -120,6 +129,7 @@ namespace Ixlelin.UserPanel.Tests
         {
             Browser objPage = Open("ZZLiveBlock=GUEST");
             Assert.Contains("<li>UID02153A NotAccessRight </li>", objPage.Html);
+            Assert.DoesNotContain("Pick</button>", objPage.Html);
             Assert.Equal("", objPage.Value("Txt_ZNVARTBM_VART_CODE"));
         }
     }
