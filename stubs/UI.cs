@@ -249,12 +249,9 @@ namespace Ixlelin.Framework.UI
     }
 
     /// <summary>
-    /// The grid: up to PageSize rows of the stored query USQL_CODE, each with a button posting
-    /// RETRIEVE,PICKUP and the row's key (Base64 of "column=value" per key column, joined by '|').
-    /// </summary>
-    /// <summary>
-    /// The grid: the rows that the screen's model (Ixlelin.UserPanel + UID_CODE + "M") gives from its
-    /// Search, filtered by VIEW_STATUS's ColumnName1..3 / Value1..3, each with a Pick button.
+    /// The grid: the rows that the screen's model (Ixlelin.UserPanel + UID_CODE + "M") gives from
+    /// its Search, filtered by VIEW_STATUS's ColumnName1..3 / Value1..3, each with a button
+    /// posting RETRIEVE,PICKUP and the row's PK_DATA.
     /// </summary>
     public class WebCellsPanel : BLogic
     {
@@ -280,7 +277,10 @@ namespace Ixlelin.Framework.UI
             ZZLiveBlock = objHttpContext.Request["ZZLiveBlock"] ?? "";
             ZZLOGON_ID = XLiveManagement.getInstance().ZZLOGON_ID(ZZLiveBlock);
             foreach (string cKey in LOOKUP_KEYS)
-                if (objHttpContext.Request[Name + "_" + cKey] != null) VIEW_STATUS.setValue(cKey, objHttpContext.Request[Name + "_" + cKey]);
+            {
+                string cPosted = objHttpContext.Request[Name + "_" + cKey];
+                if (cPosted != null) VIEW_STATUS.setValue(cKey, cPosted);
+            }
         }
 
         /// <summary>The rows of the model's Search, as UID_CODE's page action sets the model up.</summary>
