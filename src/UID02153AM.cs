@@ -145,7 +145,7 @@ namespace Ixlelin.UserPanel
 			QueryRows objQueryRows = new QueryRows(Trans);
 			objQueryRows.CommandText = dynZZQLite.SQLStatement;
 
-			objQueryRows.Top = 10;
+			objQueryRows.Top = objEventArgs.Top;
 			objQueryRows.Open();
 
 			Wxf dynWxf = new Wxf();

@@ -150,6 +150,8 @@ namespace Ixlelin.UserPanel.Tests
             Assert.Equal(new[] { "A", "C", "D" }, new[] { objRows.Rows[0]["VART_CODE"], objRows.Rows[1]["VART_CODE"], objRows.Rows[2]["VART_CODE"] });
             Assert.Equal(3, objRows.Rows.Count);
             Assert.Equal(new UID02153AE { VART_CODE = "C" }.PK_DATA, objRows.Rows[1]["PK_DATA"]);
+            objArgs.Top = 2;
+            Assert.Equal(2, objModel.Search(objArgs, new UID02153AE()).Wxf.Rows.Count);
             objArgs.Data["ColumnName3"] = "LOGON_ID";
             objArgs.Data["Value3"] = "E";
             Assert.Throws<ArgumentException>(() => objModel.Search(objArgs, new UID02153AE()));
