@@ -313,7 +313,7 @@ namespace Ixlelin.UserPanel
                 return _Entity;
             }
 
-            ZNVARTBMEntity ZNVARTBMEntity = (ZNVARTBMEntity)ZNVARTBMEntitys[0];
+            ZNVARTBMEntity ZNVARTBMEntity = ZNVARTBMEntitys[0];
 			ZZTrace.IXLELIN_DEBUG_LOG = true;
 
             _Entity.VART_CODE = ZNVARTBMEntity.VART_CODE;
@@ -362,7 +362,7 @@ namespace Ixlelin.UserPanel
 
 			dynZNVARTBMEntity.VART_CODE = _Entity.VART_CODE; // Key Number
 			this.Trans.RetrieveEntity(dynZNVARTBMEntity);
-			if ((dynZNVARTBMEntity).Verified)
+			if (dynZNVARTBMEntity.Verified)
 			{
 				_Entity.Exceptions.Add(new LogisticException("VART_CODE", "DataExist", _Entity.VART_CODE));
 				return _Entity; 
@@ -436,7 +436,7 @@ namespace Ixlelin.UserPanel
 			if (objEntityObject != null)
 			{
 				ZNVARTBMEntity dynZNVARTBMEntity = (ZNVARTBMEntity)objEntityObject;
-				if ((dynZNVARTBMEntity).Verified)
+				if (dynZNVARTBMEntity.Verified)
 				{
 					dynZNVARTBMEntity.ZCHG_DATE = DateTime.Now;
 					dynZNVARTBMEntity.ZCHG_USER = this.ZZLOGON_ID; 
