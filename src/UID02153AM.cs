@@ -529,10 +529,10 @@ namespace Ixlelin.UserPanel
 		/// <summary>
 		/// Method User Define UID02153AE
 		/// </summary>
-		/// <param name="cMethod"></param>
+		/// <param name="objEventArgs"></param>
 		/// <param name="_Entity"></param>
 		/// <returns></returns>
-		public UID02153AE UserDefine(XEventArgs cMethod, UID02153AE _Entity)
+		public UID02153AE UserDefine(XEventArgs objEventArgs, UID02153AE _Entity)
 		{
 			return _Entity;
 		}
