@@ -286,7 +286,6 @@ namespace Ixlelin.UserPanel
             oWebWxfPanel = _UID02153AV.ZZWxfPanel;
 
             DbName = _UID02153AV.DbName;
-            DbName = _UID02153AV.DbName;
             ZZEventArgs = _UID02153AV.ZZEventArgs;
             ZZVIEW_STATUS_CODE = _UID02153AV.ZZVIEW_STATUS_CODE;
             _UID02153AM.ZZLOGON_ID =  _UID02153AV.ZZLOGON_ID;
