@@ -376,17 +376,17 @@
              AComponent objWebCDF;
              // One control per user-defined field: CDF_TP_CODE D gives a date box, L a check box,
              // N a number box, and any other or empty code a text box.
-             foreach (VContexts l0Context in oZZCDF.ZZCDFS)
+             foreach (VContexts objCDFContext in oZZCDF.ZZCDFS)
              {
-                 if (l0Context.getValue("CDF_TP_CODE") == "D")
+                 if (objCDFContext.getValue("CDF_TP_CODE") == "D")
                  {
                      objWebCDF = new WebDateBox();
                  }
-                 else if (l0Context.getValue("CDF_TP_CODE") == "L")
+                 else if (objCDFContext.getValue("CDF_TP_CODE") == "L")
                  {
                      objWebCDF = new WebCheckBox();
                  }
-                 else if (l0Context.getValue("CDF_TP_CODE") == "N")
+                 else if (objCDFContext.getValue("CDF_TP_CODE") == "N")
                  {
                      objWebCDF = new WebFloatBox();
                  }
@@ -397,28 +397,28 @@
  
                  // The Txt_CDF_ prefix keeps these names apart from the fixed Txt_ZNVARTBM_
                  // fields; CDF codes must be unique or two controls share a name.
-                 objWebCDF.Name = "Txt_CDF_" + l0Context.getValue("CDF_CODE");
-                 objWebCDF.Length = l0Context.getInteger("CDF_LENGTH");
+                 objWebCDF.Name = "Txt_CDF_" + objCDFContext.getValue("CDF_CODE");
+                 objWebCDF.Length = objCDFContext.getInteger("CDF_LENGTH");
                  objWebCDF.Height = 1;
-                 objWebCDF.Decimal_Point = l0Context.getInteger("DECIMAL_POINT");
-                 objWebCDF.STATUS_CODE = l0Context.getValue("STATUS_CODE");
+                 objWebCDF.Decimal_Point = objCDFContext.getInteger("DECIMAL_POINT");
+                 objWebCDF.STATUS_CODE = objCDFContext.getValue("STATUS_CODE");
                  // A nullable column makes the field optional; only non-nullable ones are
                  // compulsory.
-                 objWebCDF.Compulsory = !l0Context.getBoolean("COLUMN_NULLABLE");
+                 objWebCDF.Compulsory = !objCDFContext.getBoolean("COLUMN_NULLABLE");
                  // A LABEL_ID gives a translated caption; without one the field's own CDF_NAME01
                  // is shown as is.
-                 if (l0Context.getValue("LABEL_ID") != "")
+                 if (objCDFContext.getValue("LABEL_ID") != "")
                  {
-                     objWebCDF.Caption = _Captions.Caption(UID_CODE, l0Context.getValue("LABEL_ID"));
+                     objWebCDF.Caption = _Captions.Caption(UID_CODE, objCDFContext.getValue("LABEL_ID"));
                  }
                  else
                  {
-                     objWebCDF.Caption = l0Context.getValue("CDF_NAME01");
+                     objWebCDF.Caption = objCDFContext.getValue("CDF_NAME01");
                  }
                  objWebCDF.COLSPAN = 1;
                  objWebCDF.ROWSPAN = 1;
  
-                 objWebCDF.Index = l0Context.getInteger("ORDINAL"); 
+                 objWebCDF.Index = objCDFContext.getInteger("ORDINAL"); 
                  objWebCDF.NEW_LINE = true;
                  objWebCDF.NEW_CELL = true;
                  objWebCDF.LINE_REVEAL = false;
